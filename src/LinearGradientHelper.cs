@@ -4,15 +4,6 @@ using System.Windows;
 
 namespace PhotoBook
 {
-    public enum CornerOrigin
-    {
-        TopLeft,
-        TopRight,
-        BottomRight,
-        BottomLeft
-    }
-
- 
     /// <summary>
     /// Computes relative gradient start and end points from the line through (x, 0) and (0, y).
     /// </summary>
