@@ -42,6 +42,7 @@ namespace PhotoBook
         {
             timer.Tick += new EventHandler(timer_Tick);
             path = AppDomain.CurrentDomain.BaseDirectory;
+            SplitImage();
             InitializeComponent();
             SetLanguageDictionary();
         }
