@@ -56,14 +56,13 @@ namespace PhotoBook
             images.Clear();
             DirectoryInfo f = new DirectoryInfo(location);
             bool a = f.Exists;
-            // A missing folder leaves Images empty. An unreadable subfolder makes GetFiles throw
-            // after the Clear, also leaving it empty.
+            // A missing folder leaves Images empty. An unreadable subfolder is skipped.
             if (Directory.Exists(location))
             {
                 DirectoryInfo dinfo = new DirectoryInfo(location);
 
                 // Get all files in the folder and its subfolders
-                FileInfo[] files = dinfo.GetFiles("*.*", SearchOption.AllDirectories);
+                FileInfo[] files = dinfo.GetFiles("*.*", new EnumerationOptions { RecurseSubdirectories = true, IgnoreInaccessible = true, AttributesToSkip = 0 });
                 
                 // Add all the files that are acceptable images to the
                 // Images collection.

@@ -54,6 +54,25 @@ namespace PhotoBook.Tests
         }
 
         [Fact]
+        public void AnUnreadableSubfolderIsSkipped()
+        {
+            string first = Write("0001.jpg");
+            string locked = Path.GetDirectoryName(Write(Path.Combine("locked", "0002.jpg")));
+            File.SetUnixFileMode(locked, UnixFileMode.None);
+            try
+            {
+                ImageCollection collection = new ImageCollection();
+                collection.Location = folder;
+
+                Assert.Contains(first, collection.Images);
+            }
+            finally
+            {
+                File.SetUnixFileMode(locked, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+            }
+        }
+
+        [Fact]
         public void AnotherLocationReplacesTheList()
         {
             Write("0001.jpg");
