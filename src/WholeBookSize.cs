@@ -41,9 +41,9 @@ namespace PhotoBook
         {
             InitializeComponent();
             this.book = book;
-            Panel pn = new Panel();
             // The throwaway Panel's handle is used only to read the screen DPI.
-            Graphics g = Graphics.FromHwnd(pn.Handle);
+            using Panel pn = new Panel();
+            using Graphics g = Graphics.FromHwnd(pn.Handle);
             if (book.BookFlipMode)
             {
 
@@ -56,7 +56,7 @@ namespace PhotoBook
             {
                 SizeX.Text = Math.Round(book.photoBook.bitmapHeight / 72 * 25.4, 3).ToString();
                 SizeY.Text = Math.Round(book.photoBook.bitmapWidth / 72 * 25.4, 3).ToString();
-                radio = book.photoBook.Height / g.DpiX * 25.4 / (book.photoBook.bitmapHeight / 72 * 25.4);
+                radio = book.photoBook.Height / g.DpiY * 25.4 / (book.photoBook.bitmapHeight / 72 * 25.4);
             }
             // The boxes show the stored millimetre values, not the pixel values passed to
             // ChangePage.
@@ -68,8 +68,8 @@ namespace PhotoBook
 
         }
         /// <summary>
-        /// Applies the bleeds and closes. Any text that does not parse makes Convert throw; the
-        /// empty catch then leaves the dialog open with nothing closed.
+        /// Applies the bleeds and closes. An empty box counts as 0. Any other text that does not
+        /// parse makes Convert throw; the message is shown and the dialog stays open.
         /// </summary>
         private void confirm_Click(object sender, EventArgs e)
         {
@@ -80,10 +80,9 @@ namespace PhotoBook
                 double left = 0;
                 double right = 0;
                 bool ifsymmetric = Symmetry.Checked;
-                Panel pn = new Panel();
-                Graphics g = Graphics.FromHwnd(pn.Handle);
-                // An empty box gives a pixel bleed of 0 here, but the Convert calls below still
-                // run on the same text.
+                using Panel pn = new Panel();
+                using Graphics g = Graphics.FromHwnd(pn.Handle);
+                // An empty box gives a bleed of 0.
                 if (!upBleed.Text.Trim().Equals(""))
                 {
                     // mm * radio gives screen mm, /25.4 gives inches, *DpiY gives pixels. For
@@ -105,10 +104,10 @@ namespace PhotoBook
 
                 // The millimetre values are stored before the pages change, so the next time this
                 // dialog opens it shows them.
-                book.photoBook.actualLeft = Convert.ToDouble(leftBleed.Text.Trim());
-                book.photoBook.actualRight = Convert.ToDouble(rightBleed.Text.Trim());
-                book.photoBook.actualTop= Convert.ToDouble(upBleed.Text.Trim());
-                book.photoBook.actualBottom = Convert.ToDouble(downBleed.Text.Trim());
+                book.photoBook.actualLeft = leftBleed.Text.Trim().Equals("") ? 0 : Convert.ToDouble(leftBleed.Text.Trim());
+                book.photoBook.actualRight = rightBleed.Text.Trim().Equals("") ? 0 : Convert.ToDouble(rightBleed.Text.Trim());
+                book.photoBook.actualTop= upBleed.Text.Trim().Equals("") ? 0 : Convert.ToDouble(upBleed.Text.Trim());
+                book.photoBook.actualBottom = downBleed.Text.Trim().Equals("") ? 0 : Convert.ToDouble(downBleed.Text.Trim());
                 // ChangePage takes (up, left, down, right) but ChangeBookSize takes (left, right,
                 // up, down). Keep each call's order.
                 book.photoBook.ChangePage( up, left, down, right, ifsymmetric);
@@ -116,8 +115,9 @@ namespace PhotoBook
                 this.Close();
 
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, this.Text);
             }
         }
 
