@@ -214,8 +214,8 @@ namespace PhotoBook
             // the maximized state.
             if (e.Timestamp - timestamp < 400)
             {
-                ifmax = !ifmax;
-                if (!ifmax) WindowState = WindowState.Maximized;
+                ifmax = WindowState != WindowState.Maximized;
+                if (ifmax) WindowState = WindowState.Maximized;
                 else WindowState = WindowState.Normal;
                 UpdateNaviInfo();
             }
@@ -585,8 +585,8 @@ namespace PhotoBook
         //Maximize window
         private void OnMax(object sender, RoutedEventArgs e)
         {
-            ifmax = !ifmax;
-            if (!ifmax) WindowState = WindowState.Maximized;
+            ifmax = WindowState != WindowState.Maximized;
+            if (ifmax) WindowState = WindowState.Maximized;
             else WindowState = WindowState.Normal;
             UpdateNaviInfo();
         }
