@@ -12,8 +12,8 @@ namespace PhotoBook
     public partial class SetDate : Window
     {
         /// <summary>
-        /// Copied from autotime's text only when OK is pressed; stays at its default of 0 if the
-        /// text never parses.
+        /// The stored interval, read in Window_Loaded. OK replaces it with autotime's text when that
+        /// parses.
         /// </summary>
         private int interval;
         private Color firstcolor;
@@ -208,6 +208,7 @@ namespace PhotoBook
             xmlClass.ReadXml(out interval, out userChoose, out firstBrush, out secondBrush, out flipMode, out imagepath);
             //设置时间
             intervaltime.Value = interval;
+            this.interval = interval;
             //设置初始背景色
             this.picker1.SelectedColour = firstBrush;
             this.picker2.SelectedColour = secondBrush;
