@@ -30,8 +30,8 @@ namespace PhotoBook
         }
         private int _PalletNo = 0;
         /// <summary>
-        /// Values outside 1–6 become 0. The mouse events start only once this has been set, and
-        /// each set subscribes the handlers again.
+        /// Values outside 1–6 become 0. The mouse events start only once this has been set; setting
+        /// it again keeps one subscription of each handler.
         /// </summary>
         public int PalletNo
         {
@@ -52,6 +52,11 @@ namespace PhotoBook
         /// </summary>
         private void CreatePng()
         {
+            ImageRect.MouseMove -= new MouseEventHandler(this.BoxMM);
+            ImageRect.MouseLeave -= new MouseEventHandler(this.BoxML);
+            ImageRect.PreviewMouseLeftButtonUp -= new MouseButtonEventHandler(this.BoxMLU);
+            ImageRect.MouseLeftButtonDown -= new MouseButtonEventHandler(this.BoxMLD);
+            ImageRect.MouseRightButtonDown -= new MouseButtonEventHandler(this.BoxMRD);
             ImageRect.MouseMove += new MouseEventHandler(this.BoxMM);
             ImageRect.MouseLeave += new MouseEventHandler(this.BoxML);
             // The tunnelling Preview event runs before the bubbling MouseLeftButtonUp, so it still
