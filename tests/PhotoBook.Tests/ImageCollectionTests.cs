@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Versioning;
 using PhotoBook;
 using Xunit;
 
@@ -54,6 +55,7 @@ namespace PhotoBook.Tests
         }
 
         [Fact]
+        [UnsupportedOSPlatform("windows")]
         public void AnUnreadableSubfolderIsSkipped()
         {
             string first = Write("0001.jpg");
