@@ -16,19 +16,18 @@ public class EyeCandy:DependencyObject{
         return (ImageSource)obj.GetValue(ImageProperty);
     }
     /// <summary>
-    /// Reads the attached FouseImage value; the name is spelled this way in the registration too,
-    /// so XAML must use EyeCandy.FouseImage exactly.
+    /// Reads the attached FocusImage value, the picture shown while the element has focus.
     /// </summary>
-    public static ImageSource GetFouseImage(DependencyObject obj){
-        return (ImageSource)obj.GetValue(FouseImageProperty);
+    public static ImageSource GetFocusImage(DependencyObject obj){
+        return (ImageSource)obj.GetValue(FocusImageProperty);
     }
 
     public static void SetImage(DependencyObject obj,ImageSource value){
         obj.SetValue(ImageProperty,value);
     }
 
-    public static void SetFouseImage(DependencyObject obj,ImageSource value){
-        obj.SetValue(FouseImageProperty,value);
+    public static void SetFocusImage(DependencyObject obj,ImageSource value){
+        obj.SetValue(FocusImageProperty,value);
     }
 
     // Using a DependencyProperty as the backing store for Image.  This enables animation, styling, binding, etc...
@@ -36,9 +35,9 @@ public class EyeCandy:DependencyObject{
             DependencyProperty.RegisterAttached("Image", typeof(ImageSource), typeof(EyeCandy), new FrameworkPropertyMetadata((ImageSource)null));
 
 
-    // Using a DependencyProperty as the backing store for FouseImage.  This enables animation, styling, binding, etc...
-    public static readonly DependencyProperty FouseImageProperty =
-            DependencyProperty.RegisterAttached("FouseImage", typeof(ImageSource), typeof(EyeCandy), new FrameworkPropertyMetadata((ImageSource)null));
+    // Using a DependencyProperty as the backing store for FocusImage.  This enables animation, styling, binding, etc...
+    public static readonly DependencyProperty FocusImageProperty =
+            DependencyProperty.RegisterAttached("FocusImage", typeof(ImageSource), typeof(EyeCandy), new FrameworkPropertyMetadata((ImageSource)null));
 
   }
 }
