@@ -10,7 +10,7 @@ namespace PhotoBook
         {
             InitializeComponent();
         }
-        private double radio;
+        private double ratio;
         PhotoBookViewer book = null;
         private System.ComponentModel.IContainer components = null;
         private Label label1;
@@ -33,7 +33,7 @@ namespace PhotoBook
         private CheckBox Symmetry;
 
         /// <summary>
-        /// Reads the page size from book and derives radio, the ratio of on-screen size to print
+        /// Reads the page size from book and derives ratio, on-screen size over print
         /// size, used later to turn millimetre bleeds into screen pixels.
         /// </summary>
         public WholeBookSize(PhotoBookViewer book)
@@ -49,14 +49,14 @@ namespace PhotoBook
 
                 SizeX.Text = Math.Round(book.photoBook.bitmapWidth / 72 * 25.4, 3).ToString();
                 SizeY.Text = Math.Round(book.photoBook.bitmapHeight / 72 * 25.4, 3).ToString();
-                // radio = screen millimetres of one page / print millimetres of one page.
-                radio = book.photoBook.Width / 2 / g.DpiX * 25.4 / (book.photoBook.bitmapWidth / 72 * 25.4);
+                // ratio = screen millimetres of one page / print millimetres of one page.
+                ratio = book.photoBook.Width / 2 / g.DpiX * 25.4 / (book.photoBook.bitmapWidth / 72 * 25.4);
             }
             else
             {
                 SizeX.Text = Math.Round(book.photoBook.bitmapHeight / 72 * 25.4, 3).ToString();
                 SizeY.Text = Math.Round(book.photoBook.bitmapWidth / 72 * 25.4, 3).ToString();
-                radio = book.photoBook.Height / g.DpiY * 25.4 / (book.photoBook.bitmapHeight / 72 * 25.4);
+                ratio = book.photoBook.Height / g.DpiY * 25.4 / (book.photoBook.bitmapHeight / 72 * 25.4);
             }
             // The boxes show the stored millimetre values, not the pixel values passed to
             // ChangePage.
@@ -85,21 +85,21 @@ namespace PhotoBook
                 // An empty box gives a bleed of 0.
                 if (!upBleed.Text.Trim().Equals(""))
                 {
-                    // mm * radio gives screen mm, /25.4 gives inches, *DpiY gives pixels. For
-                    // example, 3 mm with radio 0.5 at 96 dpi gives about 5.67 px.
-                    up = Convert.ToDouble(upBleed.Text.Trim()) * radio / 25.4 * g.DpiY;
+                    // mm * ratio gives screen mm, /25.4 gives inches, *DpiY gives pixels. For
+                    // example, 3 mm with ratio 0.5 at 96 dpi gives about 5.67 px.
+                    up = Convert.ToDouble(upBleed.Text.Trim()) * ratio / 25.4 * g.DpiY;
                 }
                 if (!downBleed.Text.Trim().Equals(""))
                 {
-                    down = Convert.ToDouble(downBleed.Text.Trim()) * radio / 25.4 * g.DpiY;
+                    down = Convert.ToDouble(downBleed.Text.Trim()) * ratio / 25.4 * g.DpiY;
                 }
                 if (!leftBleed.Text.Trim().Equals(""))
                 {
-                    left = Convert.ToDouble(leftBleed.Text.Trim()) * radio / 25.4 * g.DpiY;
+                    left = Convert.ToDouble(leftBleed.Text.Trim()) * ratio / 25.4 * g.DpiY;
                 }
                 if (!rightBleed.Text.Trim().Equals(""))
                 {
-                    right = Convert.ToDouble(rightBleed.Text.Trim()) * radio / 25.4 * g.DpiY;
+                    right = Convert.ToDouble(rightBleed.Text.Trim()) * ratio / 25.4 * g.DpiY;
                 }
 
                 // The millimetre values are stored before the pages change, so the next time this
