@@ -83,7 +83,6 @@ namespace PhotoBook
         {
             PhotoBookViewer photobookviewer = source as PhotoBookViewer;
             bool value = (bool)args.NewValue;
-            double width = photobookviewer.navigation.Width;
             if (value)
             {
                 #region verticalflip
@@ -284,10 +283,9 @@ namespace PhotoBook
         {
             int zoomchoice = zoomdate.SelectedIndex;
             if (zoomchoice < 0 || zoomchoice > 11) return;
-            double ratio = 1.0;
             // The menu items run from 25% to 300% in steps of 25%. For example, index 3 gives
             // 3*0.25+0.25 = 1.0, and index 11 gives 3.0.
-            ratio = zoomchoice * 0.25 + 0.25;
+            double ratio = zoomchoice * 0.25 + 0.25;
             // This handler can fire while the XAML is still being built, before the scale
             // transform exists.
             if (bookscale == null) return;
@@ -471,7 +469,7 @@ namespace PhotoBook
         }
         #endregion
 
-        #region PaeBook Event
+        #region PhotoBook Event
         //OnLoaded
         private void PhotoBook_Loaded(object sender, RoutedEventArgs e)
         {
@@ -486,27 +484,25 @@ namespace PhotoBook
                 photoBook.BookPath = _bookpath;
             }
             XmlClass opxml = new XmlClass(path);
-            int op_intervaltime;
-            System.Windows.Media.Color op_firstcolor = new Color();
-            System.Windows.Media.Color op_secondcolor = new Color();
+            Color op_firstcolor;
+            Color op_secondcolor;
             bool flipmode;
             byte choose;
             string bpimagepath;
-            opxml.ReadXml(out op_intervaltime, out choose, out op_firstcolor, out op_secondcolor, out flipmode, out bpimagepath);
-            intervaltime = op_intervaltime;//axis interval time
+            opxml.ReadXml(out intervaltime, out choose, out op_firstcolor, out op_secondcolor, out flipmode, out bpimagepath);
             double screenheight = SystemParameters.PrimaryScreenHeight;
             double screenwidth = SystemParameters.PrimaryScreenWidth;
             try
             {
                 // The first page image fixes the book's aspect ratio. Two pages sit side by side,
                 // so an 800x600 page gives a 1600x600 book and a ratio of about 2.67.
-                BitmapImage capsuleimage = new BitmapImage(new System.Uri(path + _bookpath + "\\0001.jpg", UriKind.RelativeOrAbsolute));
-                photoBook.bitmapWidth = capsuleimage.PixelWidth;
-                photoBook.bitmapHeight = capsuleimage.PixelHeight;
-                if (capsuleimage.PixelWidth != 0 && capsuleimage.PixelHeight != 0)
+                BitmapImage firstimage = new BitmapImage(new System.Uri(path + _bookpath + "\\0001.jpg", UriKind.RelativeOrAbsolute));
+                photoBook.bitmapWidth = firstimage.PixelWidth;
+                photoBook.bitmapHeight = firstimage.PixelHeight;
+                if (firstimage.PixelWidth != 0 && firstimage.PixelHeight != 0)
                 {
-                    bookWidth = capsuleimage.PixelWidth * 2;
-                    bookHeight = capsuleimage.PixelHeight;
+                    bookWidth = firstimage.PixelWidth * 2;
+                    bookHeight = firstimage.PixelHeight;
                     double whratio = bookWidth / bookHeight;
                     // The book is fitted to 60% of the screen height and then capped at 80% of the
                     // screen width. On a 1920x1080 screen: 648 high would need 1728 wide, which is
@@ -619,8 +615,6 @@ namespace PhotoBook
                         // image gives a 51x51 tile, because 51.2 is rounded.
                         if (imagesource.Width < 100 && imagesource.Height < 100)
                         {
-                            double screenheight = SystemParameters.PrimaryScreenHeight;
-                            double screenwidth = SystemParameters.PrimaryScreenWidth;
                             imagebrush.TileMode = TileMode.Tile;
                             imagebrush.Stretch = Stretch.None;
                             imagebrush.ViewportUnits = BrushMappingMode.Absolute;
@@ -644,7 +638,7 @@ namespace PhotoBook
         #endregion
         #endregion
 
-        #region Private Funtions
+        #region Private Functions
         //Update Navigation Info
         private void UpdateNaviInfo()
         {
@@ -675,11 +669,9 @@ namespace PhotoBook
         }
         private void SplitImage()
         {
-            ImageCollection ici = new ImageCollection();
-            ici.Location =path+"Temp";
-            string path1 = path + "Temp\\0000.jpg";
-            string path2 = path + "Temp\\bottom.jpg";
-            string path3 = path + "Image\\side.jpg";
+            string frontCoverPath = path + "Temp\\0000.jpg";
+            string backCoverPath = path + "Temp\\bottom.jpg";
+            string sidePath = path + "Image\\side.jpg";
             {
                 try
                 {
@@ -702,43 +694,37 @@ namespace PhotoBook
                     byte[] pixels = new byte[imageHeight * stride];
 
                     Int32Rect leftRect = new Int32Rect(0, 0, bitmapWidth, imageHeight);
-                    Int32Rect rightRect = new Int32Rect(bitmapWidth, 0, sideWidth, imageHeight);
-                    Int32Rect remainRect = new Int32Rect(bitmapWidth + sideWidth, 0, bitmapWidth, imageHeight);
+                    Int32Rect sideRect = new Int32Rect(bitmapWidth, 0, sideWidth, imageHeight);
+                    Int32Rect rightRect = new Int32Rect(bitmapWidth + sideWidth, 0, bitmapWidth, imageHeight);
                     bitmap.CopyPixels(leftRect, pixels, stride, 0);
 
                     BitmapSource source = BitmapSource.Create(bitmapWidth, imageHeight, 96, 96, bitmap.Format, null, pixels, stride);
                     JpegBitmapEncoder jpgen = new JpegBitmapEncoder();
                     jpgen.Frames.Add(BitmapFrame.Create(source));
-                    Stream stream = File.Create(path2);
+                    Stream stream = File.Create(backCoverPath);
                     using (stream)
                     {
                         jpgen.Save(stream);
-                        stream.Dispose();
-                        stream.Close();
                     }
 
-                    bitmap.CopyPixels(rightRect, pixels, stride, 0);
+                    bitmap.CopyPixels(sideRect, pixels, stride, 0);
                     source = BitmapSource.Create(sideWidth, imageHeight, 96, 96, bitmap.Format, null, pixels, stride);
                     JpegBitmapEncoder encoder2 = new JpegBitmapEncoder();
                     encoder2.Frames.Add(BitmapFrame.Create(source));
-                    stream = File.Create(path3);
+                    stream = File.Create(sidePath);
                     using (stream)
                     {
                         encoder2.Save(stream);
-                        stream.Dispose();
-                        stream.Close();
                     }
 
-                    bitmap.CopyPixels(remainRect, pixels, stride, 0);
+                    bitmap.CopyPixels(rightRect, pixels, stride, 0);
                     source = BitmapSource.Create(bitmapWidth, imageHeight, 96, 96, bitmap.Format, null, pixels, stride);
                     JpegBitmapEncoder encoder1 = new JpegBitmapEncoder();
                     encoder1.Frames.Add(BitmapFrame.Create(source));
-                    stream = File.Create(path1);
+                    stream = File.Create(frontCoverPath);
                     using (stream)
                     {
                         encoder1.Save(stream);
-                        stream.Dispose();
-                        stream.Close();
                     }
                 }
                 catch
