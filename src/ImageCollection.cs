@@ -54,8 +54,6 @@ namespace PhotoBook
         private void Reload()
         {
             images.Clear();
-            DirectoryInfo f = new DirectoryInfo(location);
-            bool a = f.Exists;
             // A missing folder leaves Images empty. An unreadable subfolder is skipped.
             if (Directory.Exists(location))
             {
