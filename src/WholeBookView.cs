@@ -31,13 +31,13 @@ namespace PhotoBook
         private void OnLoaded(object sender, RoutedEventArgs args)
         {
             XmlClass xmlc = new XmlClass(path);
-            int useless;
+            int interval;
             Color fcolor, scolor;
-            bool i;
+            bool flipmode;
             byte userchoose;
             string imagepath;
             // Only the background fields from the settings file are used here.
-            xmlc.ReadXml(out useless, out userchoose, out fcolor, out scolor, out i, out imagepath);
+            xmlc.ReadXml(out interval, out userchoose, out fcolor, out scolor, out flipmode, out imagepath);
 
             SetBackGround(userchoose, fcolor, scolor, imagepath);
 

@@ -201,17 +201,17 @@ namespace PhotoBook
             // is filled straight from the out parameter.
             XmlClass xmlClass = new XmlClass(path);
             int interval;
-            Color firstBrush;
-            Color secondBrush;
+            Color firstColor;
+            Color secondColor;
             bool flipMode;
             byte userChoose;
-            xmlClass.ReadXml(out interval, out userChoose, out firstBrush, out secondBrush, out flipMode, out imagepath);
+            xmlClass.ReadXml(out interval, out userChoose, out firstColor, out secondColor, out flipMode, out imagepath);
             //设置时间
             intervaltime.Value = interval;
             this.interval = interval;
             //设置初始背景色
-            this.picker1.SelectedColour = firstBrush;
-            this.picker2.SelectedColour = secondBrush;
+            this.picker1.SelectedColour = firstColor;
+            this.picker2.SelectedColour = secondColor;
             //设置选中状态
             if (imagepath.EndsWith("backcolor0.png"))
             {
@@ -239,8 +239,8 @@ namespace PhotoBook
                 radioButton2.IsChecked = true;
             }
             //保存选取背景窗口背景色
-            firstcolor = firstBrush;
-            secondcolor = secondBrush;
+            firstcolor = firstColor;
+            secondcolor = secondColor;
             //设置打开时的初始背景类型
             switch (userChoose)
             {
