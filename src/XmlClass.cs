@@ -68,7 +68,7 @@ namespace PhotoBook
         /// Throws if an element is missing, holds non-numeric text, or holds a colour or choice
         /// value outside 0–255.
         /// </summary>
-        public void ReadXml(out int interval, out byte usechoose, out Color first, out Color second, out bool mode, out string imagepath)
+        public void ReadXml(out int interval, out byte userchoose, out Color first, out Color second, out bool mode, out string imagepath)
         {
             first = new Color();
             second = new Color();
@@ -83,7 +83,7 @@ namespace PhotoBook
             interval = Convert.ToInt32(xmn.InnerText);
 
             xmn = xn.SelectSingleNode(".//" + "UserChoose");
-            usechoose = Convert.ToByte(xmn.InnerText);
+            userchoose = Convert.ToByte(xmn.InnerText);
 
             xmn = xn.SelectSingleNode(".//" + "FColorR");
             first.R = Convert.ToByte(xmn.InnerText);
